@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class CollisionDetection : MonoBehaviour {
+	
+	bool isCollided;
+	bool isCollideEnter;
+	
+	bool tag = false;
+
+	// Use this for initialization
+	void Start () {
+	
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnCollisionEnter(Collision collision)
+	{
+		for(var i=0;i<collision.contacts.Length;i++)
+		{
+			ContactPoint contact = collision.contacts[i];
+			Debug.Log(contact.thisCollider.name+"     "+contact.thisCollider.tag+"     "+contact.otherCollider.name+"    "+contact.otherCollider.tag);
+			if(contact.thisCollider.tag == "Collider")
+			{
+				GameObject gamePlayScript = GameObject.FindGameObjectWithTag("GamePlay");
+				
+				isCollideEnter=true;
+				break;
+			}
+		}
+	}
+	void OnCollisionExit(Collision collision)
+	{
+		isCollideEnter=false;
+		Debug.Log("Exit Stay");
+	}
+	
+	void OnCollisionStay(Collision collision)
+	{
+		for(var i=0;i<collision.contacts.Length && !GamePlayScript.isGameOver;i++)
+		{
+			
+			ContactPoint contact = collision.contacts[i];
+			
+			if(contact.otherCollider.transform.tag == "Terrain")
+			{
+			}
+			
+			if(contact.thisCollider.tag == "Collider")
+			{
+				tag = true;
+				
+				break;
+				
+			}else{
+				tag = false;
+			}
+		}
+			
+			
+			if(tag && !isCollided)
+			{
+				GameObject gamePlayScript = GameObject.FindGameObjectWithTag("GamePlay");
+				isCollided = true;
+				
+			}else if(!tag)
+			{
+				isCollided = false;
+			
+			}
+		
+	}
+}
