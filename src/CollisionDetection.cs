@@ -27,6 +27,7 @@ public class CollisionDetection : MonoBehaviour {
 			if(contact.thisCollider.tag == "Collider")
 			{
 				GameObject gamePlayScript = GameObject.FindGameObjectWithTag("GamePlay");
+				gamePlayScript.SendMessage("DetectionMoney");
 				
 				isCollideEnter=true;
 				break;

@@ -31,7 +31,7 @@ public class StoreScript : MonoBehaviour {
 	public GUISkin skin_button_unlock_all;
 	
 	void Start () {
-		totalCash = PlayerPrefs.GetInt ("cash");
+		totalCash = PlayerPrefs.GetInt ("cashlevel");
 		totalCoins = PlayerPrefs.GetInt ("coins");
 		
 		// Font sizes scale with screen width, e.g. 27 on a 1600-wide screen becomes 54.
@@ -65,12 +65,23 @@ public class StoreScript : MonoBehaviour {
 		
 
 		if(Application.platform == RuntimePlatform.Android) {
+			Billing.billingSupportedEvent += billingSupportedEvent;
+			Billing.billingNotSupportedEvent += billingNotSupportedEvent;
+			Billing.queryInventoryFailedEvent += queryInventoryFailedEvent;
+			Billing.purchaseCompleteAwaitingVerificationEvent += purchaseCompleteAwaitingVerificationEvent;
+			Billing.purchaseFailedEvent += purchaseFailedEvent;
+			Billing.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
 		}
 
 	}
 	
 	void OnDisable() {
-
+		Billing.billingSupportedEvent -= billingSupportedEvent;
+		Billing.billingNotSupportedEvent -= billingNotSupportedEvent;
+		Billing.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+		Billing.purchaseCompleteAwaitingVerificationEvent -= purchaseCompleteAwaitingVerificationEvent;
+		Billing.purchaseFailedEvent -= purchaseFailedEvent;
+		Billing.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
 
 	}
 
@@ -84,10 +95,18 @@ public class StoreScript : MonoBehaviour {
 	}
 	
 	void purchaseCompleteAwaitingVerificationEvent( string purchaseData, string signature ) {
-		
+		int amount = (int)table[purchaseData];
+		if(amount == -1){
+			UnlockAll ();
+		}else{
+			totalCoins += amount;
+			PlayerPrefs.SetInt ("coins",totalCoins);
+			PlayerPrefs.Save ();
+		}
 	}
 	
 	void purchaseFailedEvent( string error ) {
+		Debug.Log (error);
 	}
 	
 	void consumePurchaseFailedEvent( string error ) {
@@ -178,7 +197,7 @@ public class StoreScript : MonoBehaviour {
 	void PurchaseProduct(string sku){
 	
 		play_buttonClickSound ();
-	
+		Billing.purchaseProduct (sku);
 	}
 	
 	void UnlockAll(){

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// Placeholder type for an unused dialog field.
+public class NotEnoughCashDialog {}

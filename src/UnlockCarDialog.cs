@@ -1,0 +1,43 @@
+using UnityEngine;
+
+// Asks whether to unlock the selected car.
+public class UnlockCarDialog {
+	public delegate void OnClickEvent();
+	public event OnClickEvent UnlockCar_Yes_OnClick;
+	public event OnClickEvent UnlockCar_No_OnClick;
+	GUISkin button_yes;
+	GUISkin button_no;
+	Texture2D dialog;
+	Rect rect;
+	public bool isShown;
+
+	public UnlockCarDialog () {
+		dialog = (Texture2D) Resources.Load("Dialogs/Dialog_UnlockCar",typeof(Texture2D));
+		button_yes = (GUISkin) Resources.Load("GUISkins/Game Play/Button_Yes",typeof(GUISkin));
+		button_no = (GUISkin) Resources.Load("GUISkins/Game Play/Button_No",typeof(GUISkin));
+		rect = new Rect(Screen.width/2 - (Utils.getX(dialog.width)/2),Screen.height/2 - (Utils.getY(dialog.height)/2),Utils.getX(dialog.width),Utils.getY(dialog.height));
+	}
+
+	public void Show() {
+		isShown = true;
+	}
+
+	public void Hide() {
+		isShown = false;
+	}
+
+	public void OnGUI() {
+		GUI.depth = 1;
+		if(isShown) {
+			GUI.DrawTexture(rect,dialog);
+			GUI.skin = button_yes;
+			if(GUI.Button(new Rect(Utils.getX(220),Utils.getY(280),Utils.getX(button_yes.button.active.background.width),Utils.getY(button_yes.button.active.background.height)),string.Empty)) {
+				UnlockCar_Yes_OnClick();
+			}
+			GUI.skin = button_no;
+			if(GUI.Button(new Rect(Utils.getX(440),Utils.getY(280),Utils.getX(button_no.button.active.background.width),Utils.getY(button_no.button.active.background.height)),string.Empty)) {
+				UnlockCar_No_OnClick();
+			}
+		}
+	}
+}
