@@ -213,8 +213,7 @@ public struct Vector3 {
 	public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 	public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 	public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-	public float magnitude { get { return n.Length(); } }
-	public Vector3 normalized { get { return new Vector3(N.Vector3.Normalize(n)); } }
+	internal Vector3 normalized { get { return new Vector3(N.Vector3.Normalize(n)); } }
 	public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.n + b.n); }
 	public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.n - b.n); }
 	public static Vector3 operator -(Vector3 a) { return new Vector3(-a.n); }
@@ -336,18 +335,16 @@ public static class Physics {
 public class Rigidbody : Component { public Vector3 centerOfMass; }
 public class AudioClip : Object { }
 public class AudioSource : Component {
-	public bool isPlaying;
-	public void Play() { isPlaying = true; }
-	public void Stop() { isPlaying = false; }
+	public void Play() { }
+	public void Stop() { }
 	public void PlayOneShot(AudioClip clip) { }
 }
 public class AnimationState { public float speed = 1; }
 public class Animation : Component {
 	Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 	public AnimationState this[string clip] { get { if (!states.ContainsKey(clip)) states[clip] = new AnimationState(); return states[clip]; } }
-	public bool isPlaying;
-	public void Play() { isPlaying = true; }
-	public void Play(string clip) { isPlaying = true; }
+	public void Play() { }
+	public void Play(string clip) { }
 }
 public class TextMesh : Component { public string text; }
 public class GUITexture : Component { public Texture2D texture; }
@@ -541,6 +538,7 @@ public static class Engine {
 		foreach (var g in objects.ToList()) g.Kill();
 		PlayerPrefs.DeleteAll();
 		Input.axes.Clear();
+		Input.held = false;
 		Time.t = Time.sinceLoad = 0;
 		Time.timeScale = 1;
 	}

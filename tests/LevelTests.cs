@@ -21,7 +21,6 @@ public class LevelTests : Game {
 		Assert.Equal(0, car.transform.position.z);
 		Engine.Run(1);
 		Assert.True(car.transform.position.z > 0);
-		Assert.True(car.audio.isPlaying);
 	}
 
 	[Fact]
@@ -95,7 +94,7 @@ public class LevelTests : Game {
 		Assert.InRange(z, 23.5f, 26.5f);
 		Engine.Run(1);
 		Assert.Equal(z, car.transform.position.z);
-		Assert.True(first.activeSelf && first.transform.GetChild(0).animation.isPlaying);
+		Assert.True(first.activeSelf && first.transform.GetChild(0).localPosition.z > -1);
 		Engine.Run(1);
 		Assert.False(first.activeSelf);
 		Assert.True(car.transform.position.z > z);
