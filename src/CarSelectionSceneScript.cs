@@ -250,7 +250,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 		GUI.enabled = enableGUI;
 		
 		GUI.DrawTexture(new Rect(Utils.getX(175),Utils.getY(105),Mathf.Lerp(oldSteerValue,(carSteerValues[currentIndex]*Utils.getX(bar_steering.width))/100,time.GetElapsedSeconds()),Utils.getY(bar_steering.height)),bar_steering);
-		GUI.DrawTexture(new Rect(Utils.getX(570),Utils.getY(107),Mathf.Lerp(oldEngineValue,(carEngineValues[currentIndex]*Utils.getX(bar_steering.width))/100,time.GetElapsedSeconds()),Utils.getY(bar_steering.height)),bar_steering);
+		GUI.DrawTexture(new Rect(Utils.getX(570),Utils.getY(107),Mathf.Lerp(oldEngineValue,(carEngineValues[currentIndex]*Utils.getX(bar_engine.width))/100,time.GetElapsedSeconds()),Utils.getY(bar_engine.height)),bar_engine);
 
 		if(isCurrentCarLocked)
 		{
@@ -266,7 +266,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 			Play_ButtonClickSound();
 			time.reset();
 			oldSteerValue = (carSteerValues[currentIndex]*Utils.getX(bar_steering.width))/100;
-			oldEngineValue = (carEngineValues[currentIndex]*Utils.getX(bar_steering.width))/100;
+			oldEngineValue = (carEngineValues[currentIndex]*Utils.getX(bar_engine.width))/100;
 			previousIndex = currentIndex;
 			currentIndex++;
 			cars[currentIndex].SetActive(true);
@@ -288,7 +288,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 			Play_ButtonClickSound();
 			time.reset();
 			oldSteerValue = (carSteerValues[currentIndex]*Utils.getX(bar_steering.width))/100;
-			oldEngineValue = (carEngineValues[currentIndex]*Utils.getX(bar_steering.width))/100;
+			oldEngineValue = (carEngineValues[currentIndex]*Utils.getX(bar_engine.width))/100;
 			previousIndex = currentIndex;
 		
 			currentIndex--;

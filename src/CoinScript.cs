@@ -98,7 +98,10 @@ public class CoinScript : MonoBehaviour
         if (!IsCollided())
         {
             transform.parent.animation.Play("CoinCollisionAnimation");
-            audio.PlayOneShot(sound_coinGrab);
+            if (PlayerPrefs.GetInt("sound") == 1)
+            {
+                audio.PlayOneShot(sound_coinGrab);
+            }
             SetCollided(true);
         }
     }

@@ -53,7 +53,7 @@ public class ConfirmationExitDialog {
 		}
 		
 		GUI.skin = button_no;
-		if(GUI.Button(new Rect(Utils.getX(440),Utils.getY(280),Utils.getX(button_yes.button.active.background.width),Utils.getY(button_yes.button.active.background.height)),string.Empty))
+		if(GUI.Button(new Rect(Utils.getX(440),Utils.getY(280),Utils.getX(button_no.button.active.background.width),Utils.getY(button_no.button.active.background.height)),string.Empty))
 		{
 			Exit_Button_No_OnClick();
 		}

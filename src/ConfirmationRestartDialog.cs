@@ -53,7 +53,7 @@ public class ConfirmationRestartDialog {
 		}
 		
 		GUI.skin = button_no;
-		if(GUI.Button(new Rect(Utils.getX(455),Utils.getY(300),Utils.getX(button_yes.button.active.background.width),Utils.getY(button_yes.button.active.background.height)),string.Empty))
+		if(GUI.Button(new Rect(Utils.getX(455),Utils.getY(300),Utils.getX(button_no.button.active.background.width),Utils.getY(button_no.button.active.background.height)),string.Empty))
 		{
 			Restart_Button_No_OnClick();
 		}

@@ -37,6 +37,7 @@ public class SpritesheetAnimation : MonoBehaviour {
 	
 	public void Animate(int animation_round, GameObject prefab_timer){
 		totalAnimationRounds = animation_round;
+		if(timeGameObject) Destroy(timeGameObject);
 		timeGameObject = (GameObject) Instantiate(prefab_timer,Vector3.zero, Quaternion.identity);
 		time = (Timer)timeGameObject.GetComponent("Timer");
 		// Each swap takes 0.2 s, so one full round of both textures takes 0.4 s.

@@ -37,8 +37,8 @@ public class mytimer : MonoBehaviour
        TimerObject.GetComponent<TextMesh>().text = restseconds.ToString();
       }
 
-	  // Exact match, so this fires once: Stoptimer then freezes restseconds.
-	  if(restseconds == 0)
+	  // Fires once: clearing Stoptimer also freezes restseconds at zero.
+	  if(restseconds == 0 && Stoptimer)
        {
 
 	    GamePlayScript.isGameOver = true;

@@ -62,7 +62,7 @@ public class parking : MonoBehaviour {
             {
               foreach(GameObject par in PassengerStart)
               {
-                 if(hit.collider.gameObject.transform.parent.gameObject == par)
+                 if(hit.collider.transform.parent == par.transform)
                 {
                     Applybrakes = true;
                     temp = par;

@@ -85,7 +85,8 @@ public sealed class GameObject : Object {
 
 	internal void Attach(Component c) { c.gameObject = this; comps.Add(c); }
 	public Component AddComponent(Type type) {
-		var c = (Component)Activator.CreateInstance(type);
+		Component c;
+		try { Resources.constructing = true; c = (Component)Activator.CreateInstance(type); } finally { Resources.constructing = false; }
 		Attach(c);
 		if (live && c is MonoBehaviour s) s.Call("Awake");
 		return c;
@@ -409,7 +410,10 @@ public static class PlayerPrefs {
 public static class Resources {
 	// The art and sounds are not in the files: each load is a blank placeholder named after its path.
 	public static Object Load(string path) { return new GameObject(path, false); }
+	// As in the engine, a component's constructor may not load resources.
+	internal static bool constructing;
 	public static Object Load(string path, Type type) {
+		if (constructing) throw new InvalidOperationException("Load is not allowed to be called from a MonoBehaviour constructor");
 		Object o = type == typeof(GUISkin) ? new GUISkin() : type == typeof(AudioClip) ? new AudioClip() : type == typeof(Texture2D) ? new Texture2D(64, 64) : Load(path);
 		o.name = path;
 		return o;

@@ -105,6 +105,17 @@ public class LevelTests : Game {
 	}
 
 	[Fact]
+	public void TheBusDrivesOnOverTheGroundOnceAStopIsServed() {
+		var car = Play();
+		var ground = new GameObject("Ground");
+		ground.transform.position = new Vector3(0, -1, 50);
+		ground.AddComponent<Collider>().size = new Vector3(20, 1, 200);
+		Engine.Axis("Vertical", 1);
+		Engine.Run(7);
+		Assert.True(car.transform.position.z > 40);
+	}
+
+	[Fact]
 	public void ThreeCornersOverAStopAreNotEnough() {
 		var car = Play();
 		var first = GameObject.Find("Stop");
