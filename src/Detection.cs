@@ -15,8 +15,6 @@ public class Detection : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-	layerMask = layerMask;
-	
 	startDetection = false;
 	
 	start = Time.time;
@@ -31,11 +29,11 @@ public class Detection : MonoBehaviour {
 	void Update () {
 			
 			if (!GamePlayScript.isCrashed && !GamePlayScript.isGameOver && !GamePlayScript.isGamePaused) {
-						Vector3 fwd = transform.TransformDirection (Vector3.up);
+						Vector3 up = transform.TransformDirection (Vector3.up);
 			
 						startDetection = false;
 			
-						if (Physics.Raycast (transform.position, -fwd, out hit, 20)) {
+						if (Physics.Raycast (transform.position, -up, out hit, 20)) {
 							Debug.Log (hit.collider.name);
 				
 							if (hit.collider.name == "Parking" && !GamePlayScript.isCrashed && !GamePlayScript.isGameOver) {
