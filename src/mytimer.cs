@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class mytimer : MonoBehaviour 
 {
-	private bool Stoptimer = true;
+	private bool isRunning = true;
 	
 	public static bool timepause = false;
 
-	int temptime;
+	int elapsedSeconds;
 
 	public int levelTime;
-	int temp;
+	int totalSeconds;
 	int starttime;
 	int restseconds;
 
@@ -25,26 +25,26 @@ public class mytimer : MonoBehaviour
 	}
 	void Start () 
 	{
-	    temp = levelTime;
+	    totalSeconds = levelTime;
 	}
 	
 	void Update () 
 	{
-      if(Stoptimer == true)
+      if(isRunning == true)
       {
-       temptime =  (int)Time.time - starttime;
-	   restseconds = temp - temptime;
+       elapsedSeconds =  (int)Time.time - starttime;
+	   restseconds = totalSeconds - elapsedSeconds;
        TimerObject.GetComponent<TextMesh>().text = restseconds.ToString();
       }
 
-	  // Fires once: clearing Stoptimer also freezes restseconds at zero.
-	  if(restseconds == 0 && Stoptimer)
+	  // Fires once: clearing isRunning also freezes restseconds at zero.
+	  if(restseconds == 0 && isRunning)
        {
 
 	    GamePlayScript.isGameOver = true;
 		// Sends 2; parking sends 1 when passengers run out.
 		GameObject.FindGameObjectWithTag("GamePlay").SendMessage("SetGameOverWithCrash",2);
-        Stoptimer = false;
+        isRunning = false;
 
 		
 		}
