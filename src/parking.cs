@@ -21,7 +21,7 @@ public class parking : MonoBehaviour {
 
   bool Applybrakes;
 
-  GameObject temp;
+  GameObject currentStop;
 
   bool busAnimation;
   bool busdoorclose;
@@ -60,12 +60,12 @@ public class parking : MonoBehaviour {
            // PassengerStart stops counts.
            if(Physics.Raycast(transform.position, transform.TransformDirection(-Vector3.up), out hit, 5))
             {
-              foreach(GameObject par in PassengerStart)
+              foreach(GameObject stop in PassengerStart)
               {
-                 if(hit.collider.transform.parent == par.transform)
+                 if(hit.collider.transform.parent == stop.transform)
                 {
                     Applybrakes = true;
-                    temp = par;
+                    currentStop = stop;
                     // Each detected stop arms a fresh door close.
                     busdoorclose = false;
                 }
@@ -110,11 +110,11 @@ public class parking : MonoBehaviour {
          if(next % 2!=0)
           {
             
-           temp.transform.GetChild(0).gameObject.SetActive(true);
+           currentStop.transform.GetChild(0).gameObject.SetActive(true);
 
-           temp.transform.GetChild(1).gameObject.SetActive(true);
+           currentStop.transform.GetChild(1).gameObject.SetActive(true);
 
-           temp.transform.GetChild(2).gameObject.SetActive(true);
+           currentStop.transform.GetChild(2).gameObject.SetActive(true);
           }
 
           Applybrakes = false;
@@ -151,16 +151,16 @@ public class parking : MonoBehaviour {
       {
        yield return new WaitForSeconds(1);
 
-          temp.transform.GetChild(0).animation.Play();
+          currentStop.transform.GetChild(0).animation.Play();
           // Translate runs once, after the wait, so each passenger shifts only 1.5 × that frame's
           // deltaTime, about 0.025 at 60 fps.
-          temp.transform.GetChild(0).transform.Translate(0,0,1.5f*Time.deltaTime);
+          currentStop.transform.GetChild(0).transform.Translate(0,0,1.5f*Time.deltaTime);
           
-          temp.transform.GetChild(1).animation.Play();
-          temp.transform.GetChild(1).animation.transform.Translate(0,0,1.5f*Time.deltaTime);
+          currentStop.transform.GetChild(1).animation.Play();
+          currentStop.transform.GetChild(1).animation.transform.Translate(0,0,1.5f*Time.deltaTime);
 
-          temp.transform.GetChild(2).animation.Play();
-          temp.transform.GetChild(2).animation.transform.Translate(0,0,1.5f*Time.deltaTime);
+          currentStop.transform.GetChild(2).animation.Play();
+          currentStop.transform.GetChild(2).animation.transform.Translate(0,0,1.5f*Time.deltaTime);
  
       }
 
@@ -218,7 +218,7 @@ public class parking : MonoBehaviour {
         this.transform.gameObject.GetComponent<CarController>().Pause(false);
 
         // A deactivated stop's colliders are ignored by raycasts, so it cannot be matched again.
-        temp.gameObject.SetActive(false);
+        currentStop.gameObject.SetActive(false);
 
         // Cleared so the next stop can play the door-open animation.
         busAnimation = false;
