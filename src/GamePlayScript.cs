@@ -185,7 +185,7 @@ public class GamePlayScript : MonoBehaviour {
 		ResetGame();
 
 
-		iTween.MoveTo (label, iTween.Hash ("x", Utils.getX (0.25f), "easetype", "easeInOutBack", "loopType", "none", "oncomplete", "f1", "oncompletetarget", transform.gameObject));
+		iTween.MoveTo (label, iTween.Hash ("x", Utils.getX (0.25f), "easetype", "easeInOutBack", "loopType", "none", "oncomplete", "OnLabelShown", "oncompletetarget", transform.gameObject));
 		
 		skin_font.label.fontSize = (int)Utils.getY(20);
 
@@ -193,15 +193,15 @@ public class GamePlayScript : MonoBehaviour {
 		loading.transform.localPosition = new Vector3 (x, loading.transform.localPosition.y, loading.transform.localPosition.z);
 		}
 
-	public void f1(){
-		iTween.MoveTo (label, iTween.Hash ("x", Utils.getX (1f), "easetype", "easeInOutBack", "delay", 2f, "oncomplete", "f2", "oncompletetarget", transform.gameObject));
+	public void OnLabelShown(){
+		iTween.MoveTo (label, iTween.Hash ("x", Utils.getX (1f), "easetype", "easeInOutBack", "delay", 2f, "oncomplete", "OnLabelHidden", "oncompletetarget", transform.gameObject));
 
               
 		audio.PlayOneShot(sound_ignition);
 		
 	}
 
-	void f2(){
+	void OnLabelHidden(){
 		
 		selectedCar.GetComponent("CarController").SendMessage("isGameStarted", true);
 		isGameStarted = true;
@@ -405,7 +405,6 @@ public class GamePlayScript : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.Android)
 			AdmobAd.Instance().LoadInterstitialAd(false);
 		
-		bool f = false;
 
 		
 		if(val == 1){
@@ -430,7 +429,6 @@ public class GamePlayScript : MonoBehaviour {
 			
 			PlayerPrefs.Save();
 			
-			f = true;
 			
 			Application.LoadLevel("GameOver");
 
@@ -447,7 +445,6 @@ public class GamePlayScript : MonoBehaviour {
 			
 			selectedCar.GetComponent("CarController").SendMessage("stopAllSounds");
 
-			f = true;
 
 			Application.LoadLevel("GameOver");
 		}
