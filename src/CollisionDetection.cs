@@ -5,7 +5,7 @@ public class CollisionDetection : MonoBehaviour {
 	bool isCollided;
 	bool isCollideEnter;
 	
-	bool tag = false;
+	bool touchingCollider = false;
 
 	// Use this for initialization
 	void Start () {
@@ -53,22 +53,21 @@ public class CollisionDetection : MonoBehaviour {
 			
 			if(contact.thisCollider.tag == "Collider")
 			{
-				tag = true;
+				touchingCollider = true;
 				
 				break;
 				
 			}else{
-				tag = false;
+				touchingCollider = false;
 			}
 		}
 			
 			
-			if(tag && !isCollided)
+			if(touchingCollider && !isCollided)
 			{
-				GameObject gamePlayScript = GameObject.FindGameObjectWithTag("GamePlay");
 				isCollided = true;
 				
-			}else if(!tag)
+			}else if(!touchingCollider)
 			{
 				isCollided = false;
 			
