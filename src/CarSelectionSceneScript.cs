@@ -120,15 +120,15 @@ public class CarSelectionSceneScript : MonoBehaviour {
 		
 		currentIndex = previousIndex = 0;
 		
-		int cout = 3;
-        cashValues = new int[cout];
-        coinValues = new int[cout];
-        carScoreValues = new int[cout];
-        steerValues = new int[cout];
-        engineValues = new int[cout];
+		int carCount = 3;
+        cashValues = new int[carCount];
+        coinValues = new int[carCount];
+        carScoreValues = new int[carCount];
+        steerValues = new int[carCount];
+        engineValues = new int[carCount];
 
-        carSteerValues = new int[cout];
-        carEngineValues = new int[cout];
+        carSteerValues = new int[carCount];
+        carEngineValues = new int[carCount];
 
         totalCash = PlayerPrefs.GetInt("cashlevel");
         totalCoins = PlayerPrefs.GetInt("coins");
